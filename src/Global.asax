@@ -1,0 +1,1 @@
+<%@ Application Inherits="galdevio.Global" Language="C#" %>
