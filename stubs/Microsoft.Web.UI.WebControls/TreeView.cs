@@ -85,6 +85,11 @@ namespace Microsoft.Web.UI.WebControls
 				"function tvToggle(s){var u=s.parentNode.lastChild;var o=u.style.display=='none';u.style.display=o?'':'none';s.innerHTML=o?'-':'+';}</script>");
 		}
 
+		protected override HtmlTextWriterTag TagKey
+		{
+			get { return HtmlTextWriterTag.Div; }
+		}
+
 		protected override void RenderContents(HtmlTextWriter writer)
 		{
 			writer.Write("<input type='hidden' name='" + UniqueID + "' id='" + ClientID + "_sel' value='" + SelectedNodeIndex + "' />");
