@@ -105,4 +105,33 @@ public class Browser
 	{
 		return prefix + Guid.NewGuid().ToString("N").Substring(0, 6);
 	}
+
+	// The index the tree gives the node showing this text.
+	public static string Node(string html, string text)
+	{
+		return Regex.Match(html, @"tvSelect\(this,'\w+','([\d.]+)'\)""[^>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
+	}
+
+	// Opens the dialog that a page's script opens from its url string, through showModal.
+	public static void Dialog(Browser b, string page)
+	{
+		string url = Regex.Match(page, @"openModal\('(\.\./showModal\.aspx[^']+)'").Groups[1].Value;
+		string frame = b.Open(new Uri(b.Url, url).PathAndQuery);
+		b.Open(new Uri(b.Url, System.Net.WebUtility.HtmlDecode(Browser.Attr(Regex.Match(frame, "<iframe[^>]*>").Value, "src"))).PathAndQuery);
+	}
+
+	public static string AddDepartment(Browser b, string name, string parentName = "总公司")
+	{
+		b.Open("aspx/sys/department.aspx");
+		Dialog(b, b.Submit("btnAdd", new() { ["tvDept"] = Node(b.Html, parentName) }));
+		b.Submit("btnsave", new() { ["tbDeptName"] = name });
+		return Regex.Match(b.Open("aspx/sys/department.aspx"), @"deptid=(\d+)&amp;deptname=" + name + "'").Groups[1].Value;
+	}
+
+	public static void AddPerson(Browser b, string deptId, string perId, string name, string pwd = "123")
+	{
+		b.Open("aspx/sys/person_list.aspx?deptid=" + deptId);
+		Dialog(b, b.Submit("Pager1$btn_add"));
+		b.Submit("bnt_Save", new() { ["txtUserid"] = perId, ["txtUserName"] = name, ["txtPwd"] = pwd, ["txttel"] = "tel" + perId, ["txtmobile"] = "m" + perId });
+	}
 }
