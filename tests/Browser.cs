@@ -65,7 +65,7 @@ public class Browser
 		foreach (Match m in Regex.Matches(Html, @"<select\b([^>]*)>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
 		{
 			var options = Regex.Matches(m.Groups[2].Value, @"<option\b[^>]*>").ToList();
-			Match chosen = options.FirstOrDefault(o => o.Value.Contains("selected")) ?? options.FirstOrDefault();
+			Match chosen = options.FirstOrDefault(o => o.Value.Contains("selected")) ?? (m.Groups[1].Value.Contains("size=") ? null : options.FirstOrDefault());
 			if (chosen != null)
 				fields[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(Attr(chosen.Value, "value"));
 		}
