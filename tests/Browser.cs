@@ -12,6 +12,7 @@ public class Browser
 	public string Html = "";
 	public Uri Url = new Uri(Root);
 	public HttpResponseMessage Response;
+	public byte[] Body;
 
 	public static Browser Login(string user, string password)
 	{
@@ -82,7 +83,8 @@ public class Browser
 	{
 		Response = response;
 		Url = response.RequestMessage.RequestUri;
-		return Html = response.Content.ReadAsStringAsync().Result;
+		Body = response.Content.ReadAsByteArrayAsync().Result;
+		return Html = System.Text.Encoding.UTF8.GetString(Body);
 	}
 
 	// A workbook with the rows in Sheet1, as the payroll and import pages read it.

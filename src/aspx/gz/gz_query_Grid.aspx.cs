@@ -242,7 +242,7 @@ namespace galdevio.aspx.gz
         {
             try
             {
-                this.ddl_gz.SelectedIndex += 1;
+                this.ddl_gz.SelectedValue = this.ddl_gz.Items[this.ddl_gz.SelectedIndex + 1].Value;
                 ddl_gz_SelectedIndexChanged(sender, e);
             }
             catch
