@@ -41,8 +41,10 @@ public class Browser
 		if (target != null)
 			fields["__EVENTTARGET"] = target;
 		Uri action = new Uri(Url, WebUtility.HtmlDecode(Attr(Regex.Match(Html, "<form\\b[^>]*>").Value, "action")));
-		HttpContent content = new FormUrlEncodedContent(fields);
-		if (fileField != null)
+		HttpContent content;
+		if (fileField == null)
+			content = new FormUrlEncodedContent(fields);
+		else
 		{
 			MultipartFormDataContent multipart = new MultipartFormDataContent();
 			foreach (var field in fields)

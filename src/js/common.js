@@ -35,7 +35,7 @@ function chkSelected(hiddenId, name) {
 
 // 双击行：打开编辑对话框
 function OnRowClickRefresh(key, id) {
-	openModal('../showModal.aspx?url=' + key + '?id=' + encodeURIComponent(id));
+	Ondbclk(key, id);
 }
 
 function Ondbclk(url, id, width, height, page) {
