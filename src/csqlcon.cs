@@ -106,6 +106,7 @@ namespace galdevio
 			}
 			catch(Exception e)
 			{
+				sqlcon.Close();
 				throw(e);
 			}			
 			return odr;		

@@ -88,7 +88,7 @@ namespace galdevio
 			string sql;
 			string flag="";
 			string user=tb_user.Value;
-			if(user.IndexOf("'")<=0 && user.IndexOf("--")<=0)
+			if(user.IndexOf("'")<0 && user.IndexOf("--")<0)
 			{
 				string pwd=tb_password.Value.Trim();
 				if(user=="")
@@ -157,6 +157,10 @@ namespace galdevio
 					else
 						Page.Response.Redirect("aspx/gz/gz_query_grid.aspx");
 				}
+			}
+			else
+			{
+				msg="alert('用户名或密码输入错误，请重输入!')";
 			}
 		}
 

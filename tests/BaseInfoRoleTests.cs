@@ -21,7 +21,7 @@ public class BaseInfoRoleTests
 		Assert.Contains("请选择一个类型!", admin.Alerts);
 
 		string tree = admin.Open("aspx/sys/baseinfo1.aspx");
-		Assert.Contains("href='fieldinfo.aspx?typeId=" + type + "' target='fieldinfo'", tree);
+		Assert.Contains("href='fieldinfo.aspx?typeId=" + System.Web.HttpUtility.UrlEncode(type) + "' target='fieldinfo'", tree);
 		admin.Submit("btn_save", new() { ["tvBase"] = Node(tree, type), ["tb_info_type"] = renamed });
 		Assert.Contains("修改成功!", admin.Alerts);
 		tree = admin.Open("aspx/sys/baseinfo1.aspx");
@@ -76,6 +76,13 @@ public class BaseInfoRoleTests
 			admin.Submit("bnt_Save", new() { ["tb_info_name"] = name, ["tb_info_code"] = name + "码", ["tb_sort_id"] = name == "B值" ? "1" : "2" });
 			Assert.Contains("保存成功!", admin.Alerts);
 		}
+		admin.Open("aspx/sys/fieldinfo_modify.aspx?typeid=" + type);
+		admin.Submit("bnt_Save", new() { ["tb_info_name"] = "D值", ["tb_sort_id"] = "3" });
+		admin.Submit("bnt_Save", new() { ["tb_info_name"] = "E值" });
+		Assert.Contains("保存成功!", admin.Alerts);
+		Assert.Contains("E值", admin.Open(list));
+		Assert.DoesNotContain("D值", admin.Html);
+		Assert.Contains(">R&amp;D<", admin.Open("aspx/sys/fieldinfo.aspx?typeId=R%26D"));
 
 		admin.Open(list);
 		string id = Regex.Match(admin.Html, @"OnRowClick\(&#39;grdSQ&#39;,&#39;hd&#39;,&#39;(\d+)&#39;\)").Groups[1].Value;
@@ -117,6 +124,7 @@ public class BaseInfoRoleTests
 		string perId = Unique("r");
 		AddPerson(admin, deptId, perId, "角色人");
 
+		Assert.Contains(">R&amp;D<", admin.Open("aspx/sys/roleusers.aspx?roleid=3&rolename=R%26D"));
 		admin.Open("aspx/sys/roleusers.aspx?roleid=3&rolename=部门主管");
 		admin.Submit("btnAdd");
 		Assert.Contains("请选择人员!", admin.Alerts);

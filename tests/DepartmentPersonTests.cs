@@ -99,7 +99,7 @@ public class DepartmentPersonTests
 	[Fact]
 	public void PeopleAreAddedEditedAndDeletedButNeverAdmin()
 	{
-		string deptId = AddDepartment(admin, Unique("人员")), id = Unique("p"), other = Unique("q");
+		string deptId = AddDepartment(admin, Unique("人员")), id = Unique("p"), other = Unique("q"), quoted = "O'" + Unique("o");
 		AddPerson(admin, deptId, id, "王五", "secret");
 		Assert.Contains("保存成功!", admin.Alerts);
 		AddPerson(admin, deptId, id, "重复");
@@ -107,21 +107,26 @@ public class DepartmentPersonTests
 		AddPerson(admin, deptId, "", "无号");
 		Assert.Contains("请输入员工编号!", admin.Alerts);
 		AddPerson(admin, deptId, other, "赵六");
+		AddPerson(admin, deptId, quoted, "引号");
 
 		admin.Open("aspx/sys/person_list.aspx?deptid=" + deptId);
 		admin.Submit("Pager1$btn_modify");
 		Assert.Contains("请选择一条记录!", admin.Alerts);
 		Dialog(admin, admin.Submit("Pager1$btn_modify", new() { ["hd"] = id }));
 		Assert.Equal("王五", admin.Fields()["txtUserName"]);
-		admin.Submit("btn_pwd");
+		Assert.DoesNotContain("secret", admin.Html);
+		admin.Submit("btn_pwd", new() { ["txtPwd"] = "typed" });
 		Assert.Contains("type=\"text\"", Regex.Match(admin.Html, "<input[^>]*name=\"txtPwd\"[^>]*>").Value);
-		Assert.Equal("secret", admin.Fields()["txtPwd"]);
-		admin.Submit("bnt_Save", new() { ["txtUserName"] = "王五改" });
+		Assert.Equal("typed", admin.Fields()["txtPwd"]);
+		admin.Submit("bnt_Save", new() { ["txtUserName"] = "王五改", ["txtPwd"] = "" });
 		Assert.Contains("window.alert('保存成功!');window.close();", admin.Html);
+		Assert.EndsWith("changepassword.aspx", Browser.Login(id, "secret").Url.AbsolutePath);
 
 		admin.Open("aspx/sys/person_list.aspx?deptid=" + deptId);
 		Assert.Contains("王五改", admin.Html);
 		Assert.Contains("OnRowClickRefresh('sys/person_edit.aspx','" + id + "')", System.Net.WebUtility.HtmlDecode(admin.Html));
+		Assert.Contains("OnRowClick('gdv','hd','" + quoted.Replace("'", "\\u0027") + "')", System.Net.WebUtility.HtmlDecode(admin.Html));
+		Assert.Contains(">R&amp;D<", admin.Open("aspx/sys/person_list.aspx?deptid=" + deptId + "&deptname=R%26D"));
 		admin.Submit("Pager1$btn_del");
 		Assert.Contains("请选择一条记录!", admin.Alerts);
 		admin.Submit("Pager1$btn_del", new() { ["tbhSelectID"] = "'" + id + "','admin'" });
@@ -157,6 +162,8 @@ public class DepartmentPersonTests
 		book = Workbook(header, skipped, skipped, new[] { a, "甲", dept, "1", "2", "pa" }, new[] { c, "丙", dept, "5", "6", "pc" });
 		admin.Submit("btn_imp", null, null, "fileup", "people.xls", book);
 		Assert.Contains("成功上传1条,有1条失败,分别在第,4行,请整理失败的数据重新导入！", admin.Alerts);
+		admin.Submit("btn_imp", null, null, "fileup", "people.txt", book);
+		Assert.Equal(new[] { "Excel文件格式不正确或Excel文件占用,请检查!" }, admin.Alerts);
 		string list = admin.Open("aspx/sys/person_list.aspx?deptid=" + deptId);
 		Assert.Contains(c, list);
 		Assert.Contains(b, list);

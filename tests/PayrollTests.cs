@@ -35,11 +35,22 @@ public class PayrollTests
 	public void UploadListsDownloadsAndDeletesPayrollFiles()
 	{
 		byte[] book = Workbook(new[] { "工号", "实发" }, new[] { "1", "100" });
-		string first = Upload(Unique("表"), book), desc = Unique("表");
+		string first = Upload(Unique("表A"), book, "收入<5000 & 补贴"), desc = Unique("表B");
+		Assert.Contains("<a href='#'>收入&lt;5000 &amp; 补贴</a>", admin.Html);
 		string stored = Upload(desc, book, "一二三四五六七八九十一二三四五六七");
 		Assert.True(admin.Html.IndexOf(stored) < admin.Html.IndexOf(first));
 		Assert.Contains("<a href='#'>一二三四五六七八九十一二三四五...</a>", admin.Html);
 		Assert.Contains("alert(&#39;一二三四五六七八九十一二三四五六七&#39;)", admin.Html);
+		admin.Submit(null, new() { ["__EVENTARGUMENT"] = "Sort$gz_desc" }, "fgv");
+		Assert.Contains("说明▼", admin.Html);
+		Assert.True(admin.Html.IndexOf(stored) < admin.Html.IndexOf(first));
+		admin.Submit(null, new() { ["__EVENTARGUMENT"] = "Sort$gz_desc" }, "fgv");
+		Assert.Contains("说明▲", admin.Html);
+		Assert.True(admin.Html.IndexOf(stored) > admin.Html.IndexOf(first));
+		admin.Submit("btn_save", null, null, "fileup", "note.txt", book);
+		Assert.Contains("保存失败!", admin.Alerts);
+		Assert.DoesNotContain("note.txt", admin.Html);
+		admin.Open("aspx/gz/updata.aspx");
 
 		Browser download = Login("admin", "admin");
 		download.Open("aspx/xmfjxz.aspx?file=../upfile/" + stored);
@@ -69,6 +80,11 @@ public class PayrollTests
 		Assert.Contains("总记录数：2", admin.Html);
 		admin.Submit(null, new() { ["ddl_gz"] = empty }, "ddl_gz");
 		Assert.Contains("该工资表没数据!", admin.Alerts);
+		string marked = Upload(Unique("符号"), Workbook(new[] { "工号", "收入<税前>" }, new[] { "a1", "R&D" }));
+		admin.Open("aspx/gz/gz_grid.aspx");
+		admin.Submit(null, new() { ["ddl_gz"] = marked }, "ddl_gz");
+		Assert.Contains("<th scope='col'>收入&lt;税前&gt;</th>", admin.Html);
+		Assert.Contains("<td>a1</td><td>R&amp;D</td>", admin.Html);
 	}
 
 	[Fact]

@@ -83,7 +83,8 @@ namespace galdevio.aspx
 				}
 				catch
 				{
-					Response.Write("<script language=javascript>window.alert('旧密码输入错误!');</script>");
+					Response.Write("<script language=javascript>window.alert('密码修改失败!');</script>");
+					return;
 				}
 				if(sflag=="1")
 				{

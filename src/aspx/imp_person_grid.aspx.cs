@@ -29,7 +29,12 @@ namespace galdevio.aspx {
                 //保存上传的EXECL文件
                 string exname = fileup.PostedFile.FileName;
                 string filename = Path.GetFileName(exname); ;//文件名称
-                string fileflag = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                if (Path.GetExtension(filename).ToLower() != ".xls")
+                {
+                    ShowMessage("Excel文件格式不正确或Excel文件占用,请检查!");
+                    return;
+                }
+                string fileflag = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                 string filepath = Server.MapPath("../upfile/") + fileflag + filename;
                 fileup.PostedFile.SaveAs(filepath);
 

@@ -69,6 +69,8 @@ namespace galdevio.aspx
 			// 在此处放置用户代码以初始化页面
 			if(!IsPostBack)
 			{	
+                ViewState["SortOrder"] = "id";
+                ViewState["OrderDire"] = "Desc";
                 databind();
 			}
             
@@ -108,6 +110,7 @@ namespace galdevio.aspx
                 ShowMessage("没有相关数据!");
                 return;
             }
+            dvselect.Sort = (string)ViewState["SortOrder"] + " " + (string)ViewState["OrderDire"];
             Pager1.RecordCount = dvselect.Count;          
             Pager1.PageSize = int.Parse(rownum);
             Pager1.CurrentPageIndex = currentPage;
@@ -141,9 +144,14 @@ namespace galdevio.aspx
 
                         //删除路径
                         file_name = System.IO.Path.GetFileName(file_name);
+                        if (System.IO.Path.GetExtension(file_name).ToLower() != ".xls")
+                        {
+                            ShowMessage("保存失败!");
+                            return;
+                        }
 
 
-                        string phy_name = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string phy_name = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 
                         savePath = Server.MapPath("../../upfile/") + phy_name + file_name;
 
@@ -179,7 +187,7 @@ namespace galdevio.aspx
                 ((ImageButton)e.Row.Cells[0].Controls[0]).Attributes.Add("onclick", "if(!confirm('确认要删除该附件吗？')) { return false;} ");
                 DataRowView rv = (DataRowView)e.Row.DataItem;
                 string bz = rv["bz"].ToString();
-                e.Row.Cells[5].Text = "<a href='#'>" + SubStr(bz, 15) + "</a>";
+                e.Row.Cells[5].Text = "<a href='#'>" + HttpUtility.HtmlEncode(SubStr(bz, 15)) + "</a>";
                 e.Row.Cells[5].Attributes.Add("onclick", "javascript:alert('" + HttpUtility.JavaScriptStringEncode(bz) + "')");
                     
                 
@@ -192,7 +200,7 @@ namespace galdevio.aspx
             string result = "";
            
                 
-            result = "../xmfjxz.aspx?file=../upfile/" + System.Convert.ToString(a);
+            result = "../xmfjxz.aspx?file=../upfile/" + HttpUtility.UrlEncode(System.Convert.ToString(a));
             return result;
 
 

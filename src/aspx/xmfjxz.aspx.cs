@@ -18,7 +18,7 @@ namespace galdevio.aspx
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string AttahFullPath=this.Page.MapPath(Request.QueryString["file"]);
+			string AttahFullPath=this.Page.MapPath("../upfile/" + Path.GetFileName(Request.QueryString["file"]));
 			
 			FileDownload(AttahFullPath);
 

@@ -76,7 +76,7 @@ namespace galdevio.aspx.gz
                     int k = 0;
                     for (; k < col_num; k++)
                     {
-                        strh = dSet.Tables[0].Columns[k].ColumnName;
+                        strh = HttpUtility.HtmlEncode(dSet.Tables[0].Columns[k].ColumnName);
                         this.shead += "<th scope='col'>" + strh + "</th>";
                         
                     }
@@ -95,7 +95,7 @@ namespace galdevio.aspx.gz
                             str = dSet.Tables[0].Rows[j].ItemArray[i].ToString();
 
                            
-                            str = str.Trim();
+                            str = HttpUtility.HtmlEncode(str.Trim());
                             if (str == "")
                             {
                                 str = "&nbsp;";

@@ -108,6 +108,8 @@ namespace galdevio.aspx.gz
                 {
                     perlist.Add(dr["per_id"].ToString());
                 }
+                dr.Close();
+                con.sqlcon.Close();
 
             }
             else
@@ -130,7 +132,7 @@ namespace galdevio.aspx.gz
                 if (bz == "" || bz == null)
                     lb_bz.Text = "";
                 else
-                    lb_bz.Text = "<font color='#FF0000'>备注：</font>" + bz;
+                    lb_bz.Text = "<font color='#FF0000'>备注：</font>" + HttpUtility.HtmlEncode(bz);
             
                
             }
@@ -167,7 +169,7 @@ namespace galdevio.aspx.gz
                     int k = 0;
                     for (; k < col_num; k++)
                     {
-                        strh = dSet.Tables[0].Columns[k].ColumnName;
+                        strh = HttpUtility.HtmlEncode(dSet.Tables[0].Columns[k].ColumnName);
                         this.shead += "<th scope='col'>" + strh + "</th>";
                         
                     }
@@ -185,7 +187,7 @@ namespace galdevio.aspx.gz
 
                                
 
-                                str = str.Trim();
+                                str = HttpUtility.HtmlEncode(str.Trim());
                                 if (str == "")
                                 {
                                     str = "&nbsp;";
@@ -193,7 +195,7 @@ namespace galdevio.aspx.gz
                                
                             if (i == 0)
                             {
-                                if (!perlist.Contains(str))
+                                if (!perlist.Contains(HttpUtility.HtmlDecode(str)))
                                     break;
                             }
                                     temp += "<td>" + str + "</td>";

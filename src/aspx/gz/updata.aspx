@@ -19,15 +19,15 @@
 		<asp:Button id="btn_save" runat="server" Text="保存" OnClick="btn_save_Click" />
 		<asp:Label id="Label7" runat="server" />
 		<uc1:Pager id="Pager1" runat="server" />
-		<asp:GridView id="fgv" runat="server" AutoGenerateColumns="false" AllowPaging="true" Width="100%"
+		<asp:GridView id="fgv" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" Width="100%"
 			OnRowDataBound="fgv_RowDataBound" OnRowDeleting="fgv_RowDeleting" OnSorting="fgv_Sorting">
 			<PagerSettings Visible="false" />
 			<Columns>
 				<asp:CommandField ShowDeleteButton="true" ButtonType="Image" DeleteImageUrl="../../Image/delete.png" DeleteText="删除" />
 				<asp:BoundField DataField="phy_file_name" HtmlEncode="false" />
-				<asp:TemplateField HeaderText="文件名"><ItemTemplate><a href='<%# getpath(DataBinder.Eval(Container.DataItem, "phy_file_name")) %>'><%# DataBinder.Eval(Container.DataItem, "file_name") %></a></ItemTemplate></asp:TemplateField>
-				<asp:BoundField DataField="gz_desc" HeaderText="说明" />
-				<asp:BoundField DataField="ff_date" HeaderText="发放日期" />
+				<asp:TemplateField HeaderText="文件名" SortExpression="file_name"><ItemTemplate><a href='<%# getpath(DataBinder.Eval(Container.DataItem, "phy_file_name")) %>'><%# HttpUtility.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "file_name"))) %></a></ItemTemplate></asp:TemplateField>
+				<asp:BoundField DataField="gz_desc" HeaderText="说明" SortExpression="gz_desc" />
+				<asp:BoundField DataField="ff_date" HeaderText="发放日期" SortExpression="ff_date" />
 				<asp:BoundField DataField="bz" HeaderText="备注" />
 			</Columns>
 		</asp:GridView>

@@ -152,6 +152,7 @@ namespace galdevio.aspx.sys
 			try
 			{
 				id=int.Parse(id).ToString();
+				sid="";
 				allid(id);
 				if(sid=="")	
 				{

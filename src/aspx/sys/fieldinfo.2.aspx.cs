@@ -59,7 +59,7 @@ namespace galdevio.aspx.sys
 				child.NodeData =value;
 				node.Nodes.Add(child);
 				child.Expanded = true;
-				child.NavigateUrl = "fieldinfo.aspx?typeId="+value+"";
+				child.NavigateUrl = "fieldinfo.aspx?typeId="+HttpUtility.UrlEncode(value)+"";
 			}
 		}
 
@@ -77,7 +77,7 @@ namespace galdevio.aspx.sys
 				child.NodeData =value;
 				tvBase.Nodes.Add(child);
 				child.Expanded = true;
-				child.NavigateUrl = "fieldinfo.aspx?typeId="+value+"";
+				child.NavigateUrl = "fieldinfo.aspx?typeId="+HttpUtility.UrlEncode(value)+"";
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace galdevio.aspx.sys
 			}
 			else
 			{
-				strSQL=" insert into t_system_baseinfo(info_type) values('"+tb_info_type.Text.Replace("'","''")+"')";
+				strSQL=" insert into t_system_baseinfo(info_type) values('"+strType.Replace("'","''")+"')";
 				try
 				{					
 					con.executesql(strSQL);
@@ -127,13 +127,14 @@ namespace galdevio.aspx.sys
 				catch(Exception ex)
 				{					
 				   this.msg="alert('保存失败!')";
+				   return;
 				}
 
 				#region 新增后刷新树结构
 				Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
 				node.Text = strType;
 				node.NodeData =strType;
-				node.NavigateUrl = "fieldinfo.aspx?typeId="+strType+"";
+				node.NavigateUrl = "fieldinfo.aspx?typeId="+HttpUtility.UrlEncode(strType)+"";
 				this.tvBase.Nodes.Add(node);
 				this.tvBase.SelectedNodeIndex=node.GetNodeIndex();
 				#endregion

@@ -117,7 +117,7 @@ namespace galdevio.aspx.sys
 					hd1.Value=type_id;
 				}
 
-				if(type_id=="") lblShowMsg.Text=""; else lblShowMsg.Text=type_id;
+				if(type_id=="") lblShowMsg.Text=""; else lblShowMsg.Text=HttpUtility.HtmlEncode(type_id);
 				tj=Request.Params["tj"];
 				txtvalue=Request.Params["value"];
                 if(txtvalue!="" && txtvalue!=null)

@@ -165,6 +165,7 @@ namespace galdevio.aspx.sys
 					con.executesql(sql);
 					ShowMessage("保存成功!");
 					isnew=false;									
+					id=con.getdataset("select max(id) from t_system_baseinfo").Tables[0].Rows[0][0].ToString();
 				}
 				catch(Exception ex)
 				{

@@ -155,8 +155,8 @@ namespace galdevio.aspx.sys
                 else
                 {
                     ViewState["SortOrder"] = "id";
-                    ViewState["OrderDire"] = "desc";
-                    this.lblGroupName.Text = this.rolename;
+                    ViewState["OrderDire"] = "Desc";
+                    this.lblGroupName.Text = HttpUtility.HtmlEncode(this.rolename);
                     this.BindData1();
                     this.BindData2();
                 }
@@ -357,7 +357,7 @@ namespace galdevio.aspx.sys
                     catch
                     {
                         ShowMessage("操作失败!");
-                        return;
+                        break;
                     }
                 }
 

@@ -147,7 +147,7 @@ namespace galdevio.aspx.sys
 				txtUserid.Enabled=false;
 				txtUserid.Text=dr["per_id"].ToString();
 				txtUserName.Text=dr["per_name"].ToString();
-				txtPwd.Attributes.Add("value",dr["pwd"].ToString());
+				txtPwd.Text="";
 				ddl_dept.SelectedValue=dr["dept_id"].ToString();
 				txtmobile.Text=dr["mobile"].ToString();
 				txttel.Text=dr["tel"].ToString();
@@ -209,7 +209,7 @@ namespace galdevio.aspx.sys
                 }
                 else
                 {
-                    this.sql = "Update t_system_person set per_name='" + sqlquote(txtUserName.Text) + "',pwd='" + sqlquote(this.txtPwd.Text.Trim()) + "',dept_id=" + ddl_dept.SelectedValue + ",tel='" + sqlquote(txttel.Text) + "',mobile='" + sqlquote(txtmobile.Text) + "' where per_id='" + sqlquote(this.id) + "'";
+                    this.sql = "Update t_system_person set per_name='" + sqlquote(txtUserName.Text) + "',pwd=" + (this.txtPwd.Text.Trim() == "" ? "pwd" : "'" + sqlquote(this.txtPwd.Text.Trim()) + "'") + ",dept_id=" + ddl_dept.SelectedValue + ",tel='" + sqlquote(txttel.Text) + "',mobile='" + sqlquote(txtmobile.Text) + "' where per_id='" + sqlquote(this.id) + "'";
                     
                     try
                     {

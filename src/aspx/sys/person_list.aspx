@@ -25,7 +25,7 @@
 			OnSorting="gdv_Sorting" OnRowDataBound="gdv_RowDataBound">
 			<PagerSettings Visible="false" />
 			<Columns>
-				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chk" value='<%# DataBinder.Eval(Container.DataItem, "工号") %>' /></ItemTemplate></asp:TemplateField>
+				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chk" value='<%# HttpUtility.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "工号"))) %>' /></ItemTemplate></asp:TemplateField>
 				<asp:BoundField DataField="序号" HeaderText="序号" />
 				<asp:BoundField DataField="工号" HeaderText="工号" SortExpression="工号" />
 				<asp:BoundField DataField="姓名" HeaderText="姓名" SortExpression="姓名" />
@@ -40,6 +40,6 @@
 		<input type="hidden" id="hd_deptname" runat="server" />
 	</form>
 	<script type="text/javascript"><%=msg%></script>
-	<script type="text/javascript">if ('<%=url%>' != '') openModal('<%=url%>', 420, 320);</script>
+	<script type="text/javascript">if ('<%=HttpUtility.JavaScriptStringEncode(url)%>' != '') openModal('<%=HttpUtility.JavaScriptStringEncode(url)%>', 420, 320);</script>
 </body>
 </html>

@@ -108,7 +108,7 @@ namespace galdevio.aspx.sys
 					hd_deptname.Value = deptname;
 					
 				}
-				lb.Text=deptname;
+				lb.Text=HttpUtility.HtmlEncode(deptname);
 				
 				tj=Request.Params["tj"];
 				txtvalue=Request.Params["value"];
@@ -336,7 +336,7 @@ namespace galdevio.aspx.sys
 			{
 				int i = e.Row.RowIndex + 1+(Pager1.CurrentPageIndex-1)*Pager1.PageSize;
 				e.Row.Cells[1].Text=i.ToString();		
-				string id=gdv.DataKeys[e.Row.RowIndex].Value.ToString();
+				string id=HttpUtility.JavaScriptStringEncode(gdv.DataKeys[e.Row.RowIndex].Value.ToString());
 				e.Row.Attributes.Add("onclick","chkSelected();OnRowClick('gdv','hd','"+id+"')"); //添加点击事件 选中Row	
 				string key="sys/person_edit.aspx";
 				e.Row.Attributes.Add("ondblclick","OnRowClickRefresh('"+key+"','"+id+"')");//添加行双击事件，弹出编辑窗体

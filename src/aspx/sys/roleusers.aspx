@@ -22,7 +22,7 @@
 		<asp:GridView id="gv_groupuser" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" Width="100%" OnSorting="gv_groupuser_Sorting">
 			<PagerSettings Visible="false" />
 			<Columns>
-				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chkRecent" value='<%# DataBinder.Eval(Container.DataItem, "per_id") %>' onclick="chkSelected('hdnRecentKey', 'chkRecent')" /></ItemTemplate></asp:TemplateField>
+				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chkRecent" value='<%# HttpUtility.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "per_id"))) %>' onclick="chkSelected('hdnRecentKey', 'chkRecent')" /></ItemTemplate></asp:TemplateField>
 				<asp:BoundField DataField="per_id" HeaderText="工号" SortExpression="per_id" />
 				<asp:BoundField DataField="per_name" HeaderText="姓名" SortExpression="per_name" />
 				<asp:BoundField DataField="dept_name" HeaderText="部门" SortExpression="dept_name" />
@@ -44,7 +44,7 @@
 		<asp:GridView id="gv_otheruser" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" Width="100%" OnSorting="gv_otheruser_Sorting">
 			<PagerSettings Visible="false" />
 			<Columns>
-				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chkOther" value='<%# DataBinder.Eval(Container.DataItem, "per_id") %>' onclick="chkSelected('tbhSelectID', 'chkOther')" /></ItemTemplate></asp:TemplateField>
+				<asp:TemplateField><ItemTemplate><input type="checkbox" name="chkOther" value='<%# HttpUtility.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "per_id"))) %>' onclick="chkSelected('tbhSelectID', 'chkOther')" /></ItemTemplate></asp:TemplateField>
 				<asp:BoundField DataField="per_id" HeaderText="工号" SortExpression="per_id" />
 				<asp:BoundField DataField="per_name" HeaderText="姓名" SortExpression="per_name" />
 				<asp:BoundField DataField="dept_name" HeaderText="部门" SortExpression="dept_name" />
