@@ -74,7 +74,7 @@ namespace galdevio
 			string sql="select * from t_system_menu where farther_id=0 order by sort_id";
 			
 			DataSet ds=con.getdataset(sql);
-			string ua=this.rose_id;//角色编号 拼接sql 常用
+			string ua=this.role_id;//角色编号 拼接sql 常用
 			if(ua==""||ua==null)
 			{ 
 				ua="''";

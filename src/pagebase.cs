@@ -26,7 +26,7 @@ namespace galdevio
 			}
 			set{this.ViewState["sid1"]=value;}
 		}
-		public string rose_id="";
+		public string role_id="";
 		csqlcon con=new csqlcon();
 		protected perinfo per=new perinfo();
 		public pagebase()
@@ -46,14 +46,14 @@ namespace galdevio
 			}
 			else
 			{
-				InitJavaScritp();
+				InitJavaScript();
 				base.OnInit(e);
 			}
 			
 		}
 		#endregion
-		#region InitJavaScritp()
-		private void InitJavaScritp()
+		#region InitJavaScript()
+		private void InitJavaScript()
 		{
 			string script = "<script language=javascript src='../../js/common.js'></script>";
 			ClientScript.RegisterStartupScript(this.Page.GetType(),"common",script);
@@ -89,10 +89,10 @@ namespace galdevio
 				ds=con.getdataset("select * from t_system_role_user where per_id='"+sqlquote(per_id)+"'");
 				for(int i=0 ; i < ds.Tables[0].Rows.Count;i++)
 				{
-					if(rose_id=="")
-						rose_id=ds.Tables[0].Rows[i]["role_id"].ToString();
+					if(role_id=="")
+						role_id=ds.Tables[0].Rows[i]["role_id"].ToString();
 					else
-						rose_id=rose_id+","+ds.Tables[0].Rows[i]["role_id"].ToString();			
+						role_id=role_id+","+ds.Tables[0].Rows[i]["role_id"].ToString();			
 				}
 				
 			}

@@ -63,20 +63,20 @@ namespace galdevio.aspx
 			DataRow[] drs=ds.Tables[0].Select(findex,nsortcol);
 			foreach(DataRow dr in drs)
 			{
-				Microsoft.Web.UI.WebControls.TreeNode chileNode =new Microsoft.Web.UI.WebControls.TreeNode ();
-				chileNode.Text =dr["dept_Name"].ToString();
-				chileNode.NodeData =dr["ID"].ToString();
+				Microsoft.Web.UI.WebControls.TreeNode childNode =new Microsoft.Web.UI.WebControls.TreeNode ();
+				childNode.Text =dr["dept_Name"].ToString();
+				childNode.NodeData =dr["ID"].ToString();
 				if(pNode==null)
 				{
-					tvDepart.Nodes.Add(chileNode);
-					chileNode.Expanded =true;
+					tvDepart.Nodes.Add(childNode);
+					childNode.Expanded =true;
 				}
 				else
 				{
-					pNode.Nodes.Add(chileNode);
-					chileNode.Expanded =false;
+					pNode.Nodes.Add(childNode);
+					childNode.Expanded =false;
 				}
-				BuildTree(int.Parse(dr["ID"].ToString()),chileNode);
+				BuildTree(int.Parse(dr["ID"].ToString()),childNode);
 			}
 		}
 

@@ -18,9 +18,9 @@ namespace galdevio.aspx
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			string AttahFullPath=this.Page.MapPath("../upfile/" + Path.GetFileName(Request.QueryString["file"]));
+			string AttachFullPath=this.Page.MapPath("../upfile/" + Path.GetFileName(Request.QueryString["file"]));
 			
-			FileDownload(AttahFullPath);
+			FileDownload(AttachFullPath);
 
 
 		}

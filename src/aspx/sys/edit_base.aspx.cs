@@ -1,5 +1,5 @@
 #region ' Class Name:_base
-#endregion;
+#endregion
 
 #region //引用的命名空间
 using System;
@@ -105,8 +105,8 @@ namespace galdevio.aspx.sys
             }
             else
             {
-                string str = lb_base.SelectedValue;
-                if (str == "角色类型")
+                string strType = lb_base.SelectedValue;
+                if (strType == "角色类型")
                 {
                     ShowMessage("系统类型,不能删除!");
                 }
@@ -114,7 +114,7 @@ namespace galdevio.aspx.sys
                 {
                     try
                     {
-                        con.executesql("delete from t_system_baseinfo where info_type ='" + SqlText(str) + "'");
+                        con.executesql("delete from t_system_baseinfo where info_type ='" + SqlText(strType) + "'");
                         msg = "alert('删除成功!'); window.location=window.location.href;parent.frames.fieldinfo.location='fieldinfo.aspx'";
 
                     }
@@ -129,19 +129,19 @@ namespace galdevio.aspx.sys
 
         protected void btn_save_Click(object sender, System.EventArgs e)
         {
-            string str1 = lb_base.SelectedValue;
-            if (str1 == "角色类型")
+            string strOldType = lb_base.SelectedValue;
+            if (strOldType == "角色类型")
             {
                 ShowMessage("系统类型,不能修改!");
             }
             else
             {
-                string str2 = tb_info_type.Text.Trim();
-                if (str2.Length == 0) return;
+                string strNewType = tb_info_type.Text.Trim();
+                if (strNewType.Length == 0) return;
 
                 try
                 {
-                    con.executesql("update t_system_baseinfo set info_type='" + SqlText(str2) + "' where info_type ='" + SqlText(str1) + "'");
+                    con.executesql("update t_system_baseinfo set info_type='" + SqlText(strNewType) + "' where info_type ='" + SqlText(strOldType) + "'");
                     msg = "alert('修改成功!');window.location=window.location.href;";
                 }
                 catch

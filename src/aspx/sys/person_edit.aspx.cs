@@ -178,17 +178,17 @@ namespace galdevio.aspx.sys
             {
                 if (isnew)
                 {
-                    OleDbDataReader User = con.getdatareader("select per_id from t_system_person where per_id='" + sqlquote(txtUserid.Text) + "'");
-                    if (User.Read())
+                    OleDbDataReader dr = con.getdatareader("select per_id from t_system_person where per_id='" + sqlquote(txtUserid.Text) + "'");
+                    if (dr.Read())
                     {
                         ShowMessage("用户工号已存在！");
 
-                        User.Close();
+                        dr.Close();
                         con.sqlcon.Close();
                     }
                     else
                     {
-                        User.Close();
+                        dr.Close();
                         con.sqlcon.Close();
 
                         this.sql = "insert into t_system_person(per_id,per_name,pwd,dept_id,tel,mobile) values ('" + sqlquote(txtUserid.Text) + "','" + sqlquote(txtUserName.Text) + "','" + sqlquote(this.txtPwd.Text.Trim()) + "'," + ddl_dept.SelectedValue + ",'" + sqlquote(txttel.Text) + "','" + sqlquote(txtmobile.Text) + "')";

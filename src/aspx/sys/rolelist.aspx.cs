@@ -56,8 +56,8 @@ namespace galdevio.aspx.sys
 
         private void BuildTree(string name, Microsoft.Web.UI.WebControls.TreeNode pNode)
         {
-            string str = "";
-            string str2 = "";
+            string rolename = "";
+            string roledesc = "";
             string id = "";
 
             Microsoft.Web.UI.WebControls.TreeNode node = new Microsoft.Web.UI.WebControls.TreeNode();
@@ -75,12 +75,12 @@ namespace galdevio.aspx.sys
             DataRow[] rMenu = rsMenu.Tables[0].Select();
             foreach (System.Data.DataRow r in rMenu)
             {
-                str = r["info_name"].ToString();
-                str2 = r["info_desc"].ToString();
+                rolename = r["info_name"].ToString();
+                roledesc = r["info_desc"].ToString();
                 id = r["id"].ToString();
                 Microsoft.Web.UI.WebControls.TreeNode n1 = new Microsoft.Web.UI.WebControls.TreeNode();
-                n1.Text = "<span onmouseover=javascript:title='" + str2 + "'>" + str + "</span>";
-                n1.NodeData = str;
+                n1.Text = "<span onmouseover=javascript:title='" + roledesc + "'>" + rolename + "</span>";
+                n1.NodeData = rolename;
 
                 if (pNode == null)
                 {
@@ -95,11 +95,11 @@ namespace galdevio.aspx.sys
                 }
                 if (type == "menu")
                 {
-                    n1.NavigateUrl = "menu.aspx?roleid=" + id + "&rolename=" + str;//menu.aspx角色权限
+                    n1.NavigateUrl = "menu.aspx?roleid=" + id + "&rolename=" + rolename;//menu.aspx角色权限
                 }
                 if (type == "user")
                 {
-                    n1.NavigateUrl = "roleusers.aspx?roleid=" + id + "&rolename=" + str;
+                    n1.NavigateUrl = "roleusers.aspx?roleid=" + id + "&rolename=" + rolename;
                 }
             }
         }

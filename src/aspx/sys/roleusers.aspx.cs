@@ -333,7 +333,7 @@ namespace galdevio.aspx.sys
 
             string sql = " ";
             string strSelect = this.tbhSelectID.Value;
-            string[] aa = strSelect.Split(",".ToCharArray());
+            string[] items = strSelect.Split(",".ToCharArray());
             if (strSelect == "")
             {
                 ShowMessage("请选择人员!");
@@ -341,9 +341,9 @@ namespace galdevio.aspx.sys
             }
             else
             {
-                for (int i = 0; i < aa.Length; i++)
+                for (int i = 0; i < items.Length; i++)
                 {
-                    string perValue = ToSqlValue(aa[i].ToString());
+                    string perValue = ToSqlValue(items[i]);
                     if (perValue == null)
                     {
                         ShowMessage("操作失败!");
