@@ -121,7 +121,7 @@ public class Browser
 	{
 		string url = Regex.Match(page, @"openModal\('(\.\./showModal\.aspx[^']+)'").Groups[1].Value;
 		string frame = b.Open(new Uri(b.Url, url).PathAndQuery);
-		b.Open(new Uri(b.Url, System.Net.WebUtility.HtmlDecode(Browser.Attr(Regex.Match(frame, "<iframe[^>]*>").Value, "src"))).PathAndQuery);
+		b.Open(new Uri(b.Url, WebUtility.HtmlDecode(Attr(Regex.Match(frame, "<iframe[^>]*>").Value, "src"))).PathAndQuery);
 	}
 
 	public static string AddDepartment(Browser b, string name, string parentName = "总公司")

@@ -28,7 +28,7 @@ namespace galdevio.aspx {
             {
                 //保存上传的EXECL文件
                 string exname = fileup.PostedFile.FileName;
-                string filename = Path.GetFileName(exname); ;//文件名称
+                string filename = Path.GetFileName(exname);//文件名称
                 if (Path.GetExtension(filename).ToLower() != ".xls")
                 {
                     ShowMessage("Excel文件格式不正确或Excel文件占用,请检查!");
@@ -38,7 +38,7 @@ namespace galdevio.aspx {
                 string filepath = Server.MapPath("../upfile/") + fileflag + filename;
                 fileup.PostedFile.SaveAs(filepath);
 
-                string strCon = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source = '" + filepath + "';Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'"; ;
+                string strCon = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source = '" + filepath + "';Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'";
                 OleDbConnection myConn = new OleDbConnection(strCon);
                 OleDbDataAdapter myCommand = new OleDbDataAdapter("select * from [Sheet1$]", myConn);
                 DataSet dt = new DataSet();

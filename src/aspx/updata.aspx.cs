@@ -197,13 +197,7 @@ namespace galdevio.aspx
 
         public string getpath(object a)
         {
-            string result = "";
-           
-                
-            result = "../xmfjxz.aspx?file=../upfile/" + HttpUtility.UrlEncode(System.Convert.ToString(a));
-            return result;
-
-
+            return "../xmfjxz.aspx?file=../upfile/" + HttpUtility.UrlEncode(System.Convert.ToString(a));
         }
 
         protected void fgv_RowDeleting(object sender, GridViewDeleteEventArgs e)
@@ -219,7 +213,7 @@ namespace galdevio.aspx
                 string sqldelete = "delete from t_gztable where id=" + key;
 
                 //获取物理文件名，以便删除该文件
-                string phyname = fgv.Rows[e.RowIndex].Cells[1].Text.ToString();
+                string phyname = fgv.Rows[e.RowIndex].Cells[1].Text;
                 string filedelete = Server.MapPath("../../upfile/") + phyname;
 
                 try

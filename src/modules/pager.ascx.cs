@@ -303,7 +303,7 @@ namespace galdevio.modules
         /// <summary>
         /// 设置DataGrid的可用性
         /// </summary>
-        /// <param name="dg">DataGird</param>
+        /// <param name="dg">DataGrid</param>
 		public void SetPageGrid(System.Web.UI.WebControls.DataGrid dg)
 		{
 			dg.CurrentPageIndex=this.CurrentPageIndex-1;
@@ -312,9 +312,9 @@ namespace galdevio.modules
 		}
 		
 		/// <summary>
-		/// 设置DataGrid的可用性
+		/// 设置GridView的可用性
 		/// </summary>
-		/// <param name="dg">DataGird</param>
+		/// <param name="gv">GridView</param>
 		public void SetPageGridView(System.Web.UI.WebControls.GridView gv)
 		{
 			gv.PageIndex = this.CurrentPageIndex-1;

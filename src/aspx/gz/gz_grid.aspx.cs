@@ -65,7 +65,7 @@ namespace galdevio.aspx.gz
 
                 odAdapter.Fill(dSet);
                 
-                this.lb_rec_num.Text ="总记录数："+Convert.ToSingle( dSet.Tables[0].Rows.Count);
+                this.lb_rec_num.Text ="总记录数："+dSet.Tables[0].Rows.Count;
                 if (dSet.Tables[0].Rows.Count > 0)
                 {
                     int col_num = dSet.Tables[0].Columns.Count;
@@ -73,8 +73,7 @@ namespace galdevio.aspx.gz
                     
                     string str = "";
                     string strh = "";
-                    int k = 0;
-                    for (; k < col_num; k++)
+                    for (int k = 0; k < col_num; k++)
                     {
                         strh = HttpUtility.HtmlEncode(dSet.Tables[0].Columns[k].ColumnName);
                         this.shead += "<th scope='col'>" + strh + "</th>";

@@ -166,8 +166,7 @@ namespace galdevio.aspx.gz
                     
                     string str = "";
                     string strh = "";
-                    int k = 0;
-                    for (; k < col_num; k++)
+                    for (int k = 0; k < col_num; k++)
                     {
                         strh = HttpUtility.HtmlEncode(dSet.Tables[0].Columns[k].ColumnName);
                         this.shead += "<th scope='col'>" + strh + "</th>";
@@ -232,7 +231,7 @@ namespace galdevio.aspx.gz
         protected void btn_pre_Click(object sender, EventArgs e)
         {
             this.ddl_gz.SelectedIndex -= 1;
-            if (this.ddl_gz.SelectedValue.ToString() == "-1")
+            if (this.ddl_gz.SelectedValue == "-1")
             {
                 ShowMessage("没有记录！");
             }

@@ -235,7 +235,7 @@ namespace galdevio.aspx.sys
 			if(txtvalue==""||txtvalue==null)
                wherestr="";
 			 else
-               wherestr=" and "+ddl_tj.SelectedValue.ToString()+" like '%"+sqlquote(tb_value.Text)+"%'";
+               wherestr=" and "+ddl_tj.SelectedValue+" like '%"+sqlquote(tb_value.Text)+"%'";
              allid(deptid);
              if(sid=="")
              {
