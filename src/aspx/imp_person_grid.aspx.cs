@@ -26,7 +26,7 @@ namespace galdevio.aspx {
         {
             try
             {
-                //保存上传的EXECL文件
+                //保存上传的EXCEL文件
                 string exname = fileup.PostedFile.FileName;
                 string filename = Path.GetFileName(exname);//文件名称
                 if (Path.GetExtension(filename).ToLower() != ".xls")
@@ -40,11 +40,11 @@ namespace galdevio.aspx {
 
                 string strCon = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source = '" + filepath + "';Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'";
                 OleDbConnection myConn = new OleDbConnection(strCon);
-                OleDbDataAdapter myCommand = new OleDbDataAdapter("select * from [Sheet1$]", myConn);
-                DataSet dt = new DataSet();
-                myCommand.Fill(dt);
+                OleDbDataAdapter myAdapter = new OleDbDataAdapter("select * from [Sheet1$]", myConn);
+                DataSet ds = new DataSet();
+                myAdapter.Fill(ds);
                 //保存到数据库
-                if (dt.Tables[0].Rows.Count > 0)
+                if (ds.Tables[0].Rows.Count > 0)
                 {
                     string str1 = "";
 
@@ -53,7 +53,7 @@ namespace galdevio.aspx {
                     OleDbConnection myConn1 = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source= " + System.Web.HttpContext.Current.Request.PhysicalApplicationPath + System.Configuration.ConfigurationSettings.AppSettings["data"]);
                     myConn1.Open();//连接数据库 
                     OleDbCommand cmd = null;
-                    int n = dt.Tables[0].Columns.Count;//取列数
+                    int n = ds.Tables[0].Columns.Count;//取列数
                     string strname = "";
                     try
                     {
@@ -61,14 +61,14 @@ namespace galdevio.aspx {
                         int Count = 0;  //导入失败记数
                         string failCol = "";  //记录导入失败的DATA行数
 
-                        for (int i = 2; i < dt.Tables[0].Rows.Count; i++)  // 是从第3行开始取
+                        for (int i = 2; i < ds.Tables[0].Rows.Count; i++)  // 是从第3行开始取
                         {
                             str1 = "insert into t_system_person(per_id,per_name,dept_id,tel,mobile,pwd) values(";
                             for (int j = 0; j < n; j++) //列
                             {
                                 //读取EXCEL数据
 
-                                strname = dt.Tables[0].Rows[i].ItemArray[j].ToString();
+                                strname = ds.Tables[0].Rows[i].ItemArray[j].ToString();
                                 strname = strname.Trim();//去掉两端空格
                                 if (j == 0)
                                 {

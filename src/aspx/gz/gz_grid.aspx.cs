@@ -46,7 +46,7 @@ namespace galdevio.aspx.gz
             try
             {
                
-                //预计当前呈报的excle文件路径
+                //预计当前呈报的excel文件路径
 
                 string strExcelPath = Server.MapPath("../../upfile/") + this.ddl_gz.SelectedValue;
                 //定义数据读取连接字符串
